@@ -35,15 +35,14 @@ namespace UnityEngine
 		public Material sharedMaterial;
 		Material m_material;
 
-		// The renderer's own copy of the shared material, made on first read; it is then the one
-		// shared, as in Unity.
+		// The renderer's own copy of the shared material, made on first read.
 		public Material material
 		{
 			get
 			{
 				if (m_material == null)
 				{
-					m_material = sharedMaterial = new Material(sharedMaterial);
+					m_material = new Material(sharedMaterial);
 				}
 				return m_material;
 			}
