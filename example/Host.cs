@@ -17,6 +17,7 @@ public class Host {
 		Time.time = 0;
 		Time.deltaTime = DeltaTime;
 		Application.quitting = false;
+		AudioSource.started.Clear();
 		Load(scene);
 	}
 

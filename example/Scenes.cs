@@ -136,19 +136,22 @@ static class Scenes {
 		return manager;
 	}
 
-	static rotateCube Cube (string name) {
-		rotateCube cube = Trigger<rotateCube>(name);
-		cube.angle = 90;
-		cube.speed = 1;
-		return cube;
+	// The face, body and legs cubes, and the Player's motor, that each level's manager holds.
+	static void Cubes (LevelManager manager, out rotateCube face, out rotateCube body, out rotateCube legs, out CharacterMotor motor) {
+		rotateCube[] cubes = new[] { "face", "body", "legs" }.Select(name => Trigger<rotateCube>(name)).ToArray();
+		foreach (rotateCube cube in cubes) {
+			cube.angle = 90;
+			cube.speed = 1;
+		}
+		face = cubes[0];
+		body = cubes[1];
+		legs = cubes[2];
+		motor = manager.Player.GetComponent<CharacterMotor>();
 	}
 
 	static void Level1 () {
 		Level1Manager manager = Level<Level1Manager>("Level2");
-		manager.face = Cube("face");
-		manager.body = Cube("body");
-		manager.legs = Cube("legs");
-		manager.PlayerMotor = manager.Player.GetComponent<CharacterMotor>();
+		Cubes(manager, out manager.face, out manager.body, out manager.legs, out manager.PlayerMotor);
 
 		GameObject prefabs = Obj("Prefabs");
 		GameObject big = Fire("FireBig", prefabs);
@@ -190,10 +193,7 @@ static class Scenes {
 
 	static void Level2 () {
 		Level2Manager manager = Level<Level2Manager>("Menu");
-		manager.face = Cube("face");
-		manager.body = Cube("body");
-		manager.legs = Cube("legs");
-		manager.PlayerMotor = manager.Player.GetComponent<CharacterMotor>();
+		Cubes(manager, out manager.face, out manager.body, out manager.legs, out manager.PlayerMotor);
 
 		GameObject walls = Obj("InvisibleStage");
 		Obj("Wall1", walls).AddComponent<MeshRenderer>();

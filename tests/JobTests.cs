@@ -124,7 +124,7 @@ public class JobTests : HostTest {
 
 	[Fact]
 	public void FallingPlaysItsSoundOnceThenRestartsAtTheStart () {
-		string output = Start("Level1", "drag face left", "wait 1", "move 3 -11 0", "wait 0.5");
+		string output = Start("Level1", "drag face left", "wait 1", "move 3 -11 0", "wait 1.5");
 		Assert.Single(Regex.Matches(output, "fall"));
 		Run("move 3 -21 0");
 		Assert.Equal(new Vector3(0, 1, 0), Host.Find("Player").transform.position);
