@@ -206,7 +206,7 @@ public class JobTests : HostTest {
 	[Fact]
 	public void TheSoundZonePlaysOncePerEntry () {
 		Start("Level1", "wait 0.5");
-		Assert.Equal(1, Regex.Matches(Run("enter SoundZone", "wait 1", "enter SoundZone", "wait 1"), "step").Count);
+		Assert.Single(Regex.Matches(Run("enter SoundZone", "wait 1", "enter SoundZone", "wait 1"), "step"));
 		Assert.Contains("step", Run("leave SoundZone", "enter SoundZone"));
 	}
 

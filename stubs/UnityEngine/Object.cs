@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.dll, Unity 4 API): the scene's objects. It holds only
 // what the game's scripts call and what the console host needs to build scenes and run frames.
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -16,17 +15,10 @@ namespace UnityEngine
 		// False for null and for destroyed objects, as in Unity.
 		public static implicit operator bool(Object obj) { return obj != null && !obj.m_destroyed; }
 
+		// The scripts destroy only GameObjects.
 		public static void Destroy(Object obj)
 		{
-			if (obj is GameObject go)
-			{
-				go.Remove();
-			}
-			else if (obj is Component component)
-			{
-				component.gameObject.components.Remove(component);
-				component.m_destroyed = true;
-			}
+			(obj as GameObject)?.Remove();
 		}
 
 		public static Object Instantiate(Object original)
