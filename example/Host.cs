@@ -39,10 +39,8 @@ public class Host {
 			behaviour.Message("Start");
 		}
 		events?.Invoke();
+		GUI.labels.Clear();
 		foreach (string message in new[] { "Update", "LateUpdate", "OnGUI" }) {
-			if (message == "OnGUI") {
-				GUI.labels.Clear();
-			}
 			foreach (MonoBehaviour behaviour in Running(true)) {
 				behaviour.Message(message);
 			}
