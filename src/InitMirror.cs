@@ -10,7 +10,7 @@ public class InitMirror : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Overwrites playerPos local rotation: pitch and roll become zero and only yaw is set.
-		playerPos.transform.localEulerAngles = new Vector3(0, transform.rotation.y + 90, 0);
+		playerPos.transform.localEulerAngles = new Vector3(0, transform.rotation.eulerAngles.y + 90, 0);
 	}
 	
 	// Update is called once per frame

@@ -158,6 +158,10 @@ public class JobTests : HostTest {
 		Assert.True(motor.enabled);
 		Run("leave Trigger");
 		Assert.True(motor.jumping.enabled);
+		host = new Host("Level1");
+		Host.Find("Mirror").transform.localEulerAngles = new Vector3(0, 90, 0);
+		host.Frame();
+		Assert.Equal(180, Host.Find("MirrorPos").transform.localEulerAngles.y);
 	}
 
 	[Fact]
