@@ -137,6 +137,8 @@ public class rotateCube : MonoBehaviour {
 	/// </summary>
 	public void ResetFace()
 	{
+		tick = 0;
+		state = CUBESTATE.SILL;
 		currentAngle = 0;
 		angleTo = 0;
 		endRotation();
