@@ -51,9 +51,9 @@ public class MirrorTrigger : MonoBehaviour {
             nearMirror = true;
             levelManager.OnMirrorLock(motor);
 			
-			// The cast assumes the trigger has a parent; the mirror's camera, position and
+			// This assumes the trigger has a parent; the mirror's camera, position and
 			// rotation are taken from it only when it carries an InitMirror.
-			InitMirror init = ((GameObject)other.transform.parent.gameObject).GetComponent<InitMirror>();
+			InitMirror init = other.transform.parent.gameObject.GetComponent<InitMirror>();
             if ( init )
             {
                 playerPosition = init.playerPos;

@@ -46,7 +46,7 @@ public class Platform : MonoBehaviour {
 
     void Enlight(bool enable)
     {
-        ((MeshRenderer)gameObject.GetComponent<MeshRenderer>()).enabled = enable;
+        gameObject.GetComponent<MeshRenderer>().enabled = enable;
         m_enabled = enable;
     }
 }
