@@ -86,11 +86,8 @@ public class MirrorTrigger : MonoBehaviour {
         mouseLookY.enabled = false;
         motor.enabled = false;
         
-        float high = playerPosition.transform.position.y;
-        Vector3 lastPos = playerPosition.transform.position;
-        // Moves this object onto the mirror's stored player position, keeping that position's
-        // height.
-        transform.position = new Vector3(lastPos.x, high, lastPos.z);
+        // Moves this object onto the mirror's stored player position.
+        transform.position = playerPosition.transform.position;
         transform.localEulerAngles = new Vector3(0, y_rotation, 0);
 
         reflected = true;
