@@ -20,7 +20,7 @@ public class GetObj : MonoBehaviour {
 		{			
 			// Snaps the object into the hands at zero offset and rotation so it moves with the
 			// player.
-			transform.parent = hands.gameObject.transform;
+			transform.parent = hands.transform;
 			transform.localPosition = Vector3.zero;
 			transform.localRotation = Quaternion.identity;
 			// Collider off so the carried object cannot re-enter this trigger.

@@ -23,7 +23,7 @@ public class SecchioSensor : MonoBehaviour {
 	void Update () {
         if (m_ready)
         {
-            transform.parent.transform.forward = m_player.transform.forward;
+            transform.parent.forward = m_player.transform.forward;
             m_sensor.enabled = true;
         }
         else
