@@ -122,12 +122,12 @@ public class LevelManager : MonoBehaviour {
 		}
 	}
 	
-	public void changeColor(int newsky)
+	public void changeColor(int newcolor)
 	{
 		
 		for (int i=0; i < colorCorrection.Length; i++)
 		{
-			colorCorrection[i].saturation = saturationValues[newsky];
+			colorCorrection[i].saturation = saturationValues[newcolor];
 		}
 	}
 	
