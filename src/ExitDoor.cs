@@ -19,7 +19,7 @@ public class ExitDoor : MonoBehaviour {
 	void OnTriggerEnter (Collider other) {
 		// Opens only in face 0. The base GetPlayerFace always returns 0, and Level2Manager returns
 		// the current face.
-		if(other.name == "Player" && levelMgr.GetPlayerFace() == 0)
+		if(other.name == "Player" && levelMgr.GetPlayerFace() == (int)rotateCube.FACEINDEX.HAPPY)
 		{
 			anim.Play("C4D Animation Take");
 			this.obstacleCollider.enabled = false;

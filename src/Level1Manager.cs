@@ -26,11 +26,11 @@ public class Level1Manager : LevelManager {
 		face.endRotationDelegate = this.endRotationFace;
 		body.endRotationDelegate = this.endRotationBody;
 		legs.endRotationDelegate = this.endRotationLegs;
-		changeMusic(0);
-		changeFire(0);
-		changeColor(0);
+		changeMusic((int)rotateCube.FACEINDEX.HAPPY);
+		changeFire((int)rotateCube.FACEINDEX.HAPPY);
+		changeColor((int)rotateCube.FACEINDEX.HAPPY);
 		// Replaces the base value 100, which DrawIcon treats as no face.
-		m_currentFace = 0;
+		m_currentFace = (int)rotateCube.FACEINDEX.HAPPY;
 		m_playerStartPos = Player.transform.position;
 	}
 	
@@ -42,7 +42,7 @@ public class Level1Manager : LevelManager {
 		// only in face 0.
 		if(!m_playerNearMirror)
 		{
-			if(m_currentFace == 0)
+			if(m_currentFace == (int)rotateCube.FACEINDEX.HAPPY)
 			{
 				PlayerMotor.jumping.enabled = true;
 			}
@@ -52,7 +52,7 @@ public class Level1Manager : LevelManager {
 			}
 		}
 		
-		if (m_currentFace == 2) // angry
+		if (m_currentFace == (int)rotateCube.FACEINDEX.ANGRY)
 		{
 			// Time in face 2 accumulates; reaching AngryTimer triggers game over. Any other face
 			// resets it to 0.
@@ -195,7 +195,7 @@ public class Level1Manager : LevelManager {
 			Player.transform.position = m_playerStartPos;
 		}
 			
-		m_currentFace = 0;
+		m_currentFace = (int)rotateCube.FACEINDEX.HAPPY;
 		face.ResetFace();
 		m_dTime = 0;
 	}
@@ -203,7 +203,7 @@ public class Level1Manager : LevelManager {
 	void OnGUI()
 	{
 		GUI.skin = Skin;
-		if (m_currentFace == 2)
+		if (m_currentFace == (int)rotateCube.FACEINDEX.ANGRY)
 		{
 			// Shows seconds left, e.g. AngryTimer 10 and m_dTime 3.25 gives "Timer: 6.75".
 			GUI.Label (new Rect (0, 0, Screen.width / 4, 40), "Timer: " + (AngryTimer - m_dTime).ToString("0.00"), GUI.skin.GetStyle("AngryTimer"));

@@ -13,7 +13,7 @@ public class Level2Manager : LevelManager {
 	private Collider[] m_automaticDoors;
 	public Animation[] AnimatedDoors;
 	
-	private int m_startFace = 0;
+	private int m_startFace = (int)rotateCube.FACEINDEX.HAPPY;
 	
 	public CharacterMotor PlayerMotor;
 	
@@ -48,7 +48,7 @@ public class Level2Manager : LevelManager {
 	void Start () {
 		
 		Init();
-		m_currentFace = 0;
+		m_currentFace = (int)rotateCube.FACEINDEX.HAPPY;
 		face.endRotationDelegate = this.endRotationFace;
 		body.endRotationDelegate = this.endRotationBody;
 		legs.endRotationDelegate = this.endRotationLegs;
@@ -74,8 +74,8 @@ public class Level2Manager : LevelManager {
 			anim["Loop"].speed = 4;
 		}
 		
-		changeMusic(0);
-		changeColor(0);
+		changeMusic((int)rotateCube.FACEINDEX.HAPPY);
+		changeColor((int)rotateCube.FACEINDEX.HAPPY);
 	}
 	
 	// Update is called once per frame
@@ -84,7 +84,7 @@ public class Level2Manager : LevelManager {
 		
 		if(!m_playerNearMirror)
 		{
-			if(m_currentFace == 0)
+			if(m_currentFace == (int)rotateCube.FACEINDEX.HAPPY)
 			{
 				PlayerMotor.jumping.enabled = true;
 			}
@@ -94,7 +94,7 @@ public class Level2Manager : LevelManager {
 			}
 		}
 		
-		if (m_currentFace == 2) // angry
+		if (m_currentFace == (int)rotateCube.FACEINDEX.ANGRY)
 		{
 			m_dTime += Time.deltaTime;
 			if (m_dTime >= AngryTimer)
@@ -112,7 +112,7 @@ public class Level2Manager : LevelManager {
 	public void  endRotationFace ( int  face  ){
 		m_currentFace = face;
 		// Face 2 shows the invisible walls and turns off Tappo's collider.
-		if(face == 2)
+		if(face == (int)rotateCube.FACEINDEX.ANGRY)
 		{
 			EnableInvisibleWalls(true);
 			m_tappo.collider.enabled = false;
@@ -124,7 +124,7 @@ public class Level2Manager : LevelManager {
 		}	
 		
 		// Face 3 uncovers the holes and face 1 opens the doors; every other face restores both.
-		if(face == 3)
+		if(face == (int)rotateCube.FACEINDEX.PARANOID)
 		{
 			EnableHoles(true);
 		}
@@ -133,7 +133,7 @@ public class Level2Manager : LevelManager {
 			EnableHoles(false);
 		}
 		
-		if(face == 1)
+		if(face == (int)rotateCube.FACEINDEX.SAD)
 		{
 			EnableDoors(true);
 		}
@@ -185,7 +185,7 @@ public class Level2Manager : LevelManager {
 	void OnGUI()
 	{
 		GUI.skin = Skin;
-		if (m_currentFace == 2)
+		if (m_currentFace == (int)rotateCube.FACEINDEX.ANGRY)
 		{
 			GUI.Label (new Rect (0, 0, Screen.width / 4, 40), "Timer: " + (AngryTimer - m_dTime).ToString("0.00"), GUI.skin.GetStyle("AngryTimer"));
 		}

@@ -101,7 +101,7 @@ public class LevelManager : MonoBehaviour {
 	
 	virtual public int GetPlayerFace()
 	{
-		return 0;
+		return (int)rotateCube.FACEINDEX.HAPPY;
 	}
 	
 	/// <summary>
@@ -138,7 +138,7 @@ public class LevelManager : MonoBehaviour {
 		changeColor(face);	
 		// Face 1 turns on rain, its optional collider and motion blur. Any other face turns them
 		// off and destroys the rain objects.
-		if(face == 1) //rain	
+		if(face == (int)rotateCube.FACEINDEX.SAD) //rain	
 		{
 			rainCreator.enabled=true;
 			if(rainCollider)

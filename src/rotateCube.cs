@@ -58,19 +58,19 @@ public class rotateCube : MonoBehaviour {
 		// angle leaves currentFace unchanged.
 		if ( (currentAngle == 0) || (currentAngle == 360))
 		{
-			currentFace = 0;
+			currentFace = (int)FACEINDEX.HAPPY;
 		}
 		else if ( (currentAngle == 90) )
 		{
-			currentFace = 1;
+			currentFace = (int)FACEINDEX.SAD;
 		}
 		else if ( (currentAngle == 180) )
 		{
-			currentFace = 2;
+			currentFace = (int)FACEINDEX.ANGRY;
 		}
 		else if ( (currentAngle == 270) )
 		{
-			currentFace = 3;
+			currentFace = (int)FACEINDEX.PARANOID;
 		}
 
         // The delegate must be assigned before any rotation finishes or ResetFace is called.
